@@ -8,7 +8,6 @@ using System.Windows.Media.Effects;
 using System.Windows.Threading;
 using System.Xml.Serialization;
 using GX103.Resources;
-using GX103.Helpers;
 
 namespace GX103.ViewModels
 {
@@ -20,7 +19,6 @@ namespace GX103.ViewModels
         /// Each day flag belongs to one numbered hold schedule, and the digit in the name must
         /// match the digit of the From and To values it pairs with.
         /// </summary>
-        private Boolean _Holdalarm3Fr;
         /// <summary>
         /// Every setter in this region raises a change notification even when the new value equals
         /// the old one, so bindings refresh on each assignment.
@@ -37,7 +35,6 @@ namespace GX103.ViewModels
             }
         }
 
-        private Boolean _Holdalarm3Sa;
         public Boolean Holdalarm3Sa
         {
             get { return _Holdalarm3Sa; }
@@ -48,7 +45,6 @@ namespace GX103.ViewModels
             }
         }
 
-        private Boolean _Holdalarm3Su;
         public Boolean Holdalarm3Su
         {
             get { return _Holdalarm3Su; }
@@ -59,7 +55,6 @@ namespace GX103.ViewModels
             }
         }
 
-        private Boolean _Holdalarm4Mo;
         public Boolean Holdalarm4Mo
         {
             get { return _Holdalarm4Mo; }
@@ -70,7 +65,6 @@ namespace GX103.ViewModels
             }
         }
 
-        private Boolean _Holdalarm4Tu;
         public Boolean Holdalarm4Tu
         {
             get { return _Holdalarm4Tu; }
@@ -81,7 +75,6 @@ namespace GX103.ViewModels
             }
         }
 
-        private Boolean _Holdalarm4We;
         public Boolean Holdalarm4We
         {
             get { return _Holdalarm4We; }
@@ -92,7 +85,6 @@ namespace GX103.ViewModels
             }
         }
 
-        private Boolean _Holdalarm4Th;
         public Boolean Holdalarm4Th
         {
             get { return _Holdalarm4Th; }
@@ -103,7 +95,6 @@ namespace GX103.ViewModels
             }
         }
 
-        private Boolean _Holdalarm4Fr;
         public Boolean Holdalarm4Fr
         {
             get { return _Holdalarm4Fr; }
@@ -114,7 +105,6 @@ namespace GX103.ViewModels
             }
         }
 
-        private Boolean _Holdalarm4Sa;
         public Boolean Holdalarm4Sa
         {
             get { return _Holdalarm4Sa; }
@@ -125,7 +115,6 @@ namespace GX103.ViewModels
             }
         }
 
-        private Boolean _Holdalarm4Su;
         public Boolean Holdalarm4Su
         {
             get { return _Holdalarm4Su; }
@@ -136,7 +125,6 @@ namespace GX103.ViewModels
             }
         }
 
-        private Boolean _Holdalarm5Mo;
         public Boolean Holdalarm5Mo
         {
             get { return _Holdalarm5Mo; }
@@ -147,7 +135,6 @@ namespace GX103.ViewModels
             }
         }
 
-        private Boolean _Holdalarm5Tu;
         public Boolean Holdalarm5Tu
         {
             get { return _Holdalarm5Tu; }
@@ -158,7 +145,6 @@ namespace GX103.ViewModels
             }
         }
 
-        private Boolean _Holdalarm5We;
         public Boolean Holdalarm5We
         {
             get { return _Holdalarm5We; }
@@ -169,7 +155,6 @@ namespace GX103.ViewModels
             }
         }
 
-        private Boolean _Holdalarm5Th;
         public Boolean Holdalarm5Th
         {
             get { return _Holdalarm5Th; }
@@ -180,7 +165,6 @@ namespace GX103.ViewModels
             }
         }
 
-        private Boolean _Holdalarm5Fr;
         public Boolean Holdalarm5Fr
         {
             get { return _Holdalarm5Fr; }
@@ -191,7 +175,6 @@ namespace GX103.ViewModels
             }
         }
 
-        private Boolean _Holdalarm5Sa;
         public Boolean Holdalarm5Sa
         {
             get { return _Holdalarm5Sa; }
@@ -202,7 +185,6 @@ namespace GX103.ViewModels
             }
         }
 
-        private Boolean _Holdalarm5Su;
         public Boolean Holdalarm5Su
         {
             get { return _Holdalarm5Su; }
@@ -213,7 +195,6 @@ namespace GX103.ViewModels
             }
         }
 
-        private Boolean _Holdalarm6Mo;
         public Boolean Holdalarm6Mo
         {
             get { return _Holdalarm6Mo; }
@@ -224,7 +205,6 @@ namespace GX103.ViewModels
             }
         }
 
-        private Boolean _Holdalarm6Tu;
         public Boolean Holdalarm6Tu
         {
             get { return _Holdalarm6Tu; }
@@ -235,7 +215,6 @@ namespace GX103.ViewModels
             }
         }
 
-        private Boolean _Holdalarm6We;
         public Boolean Holdalarm6We
         {
             get { return _Holdalarm6We; }
@@ -246,7 +225,6 @@ namespace GX103.ViewModels
             }
         }
 
-        private Boolean _Holdalarm6Th;
         public Boolean Holdalarm6Th
         {
             get { return _Holdalarm6Th; }
@@ -257,7 +235,6 @@ namespace GX103.ViewModels
             }
         }
 
-        private Boolean _Holdalarm6Fr;
         public Boolean Holdalarm6Fr
         {
             get { return _Holdalarm6Fr; }
@@ -268,7 +245,6 @@ namespace GX103.ViewModels
             }
         }
 
-        private Boolean _Holdalarm6Sa;
         public Boolean Holdalarm6Sa
         {
             get { return _Holdalarm6Sa; }
@@ -279,7 +255,6 @@ namespace GX103.ViewModels
             }
         }
 
-        private Boolean _Holdalarm6Su;
         public Boolean Holdalarm6Su
         {
             get { return _Holdalarm6Su; }
@@ -295,7 +270,6 @@ namespace GX103.ViewModels
         /// An unset DateTime holds DateTime.MinValue, so a schedule start that was never assigned
         /// reads as midnight on that date rather than as empty.
         /// </summary>
-        private DateTime _Holdalarm1FromValue;
         public DateTime Holdalarm1FromValue
         {
             get { return _Holdalarm1FromValue; }
@@ -307,7 +281,6 @@ namespace GX103.ViewModels
             }
         }
 
-        private DateTime _Holdalarm2FromValue;
         public DateTime Holdalarm2FromValue
         {
             get { return _Holdalarm2FromValue; }
@@ -319,7 +292,6 @@ namespace GX103.ViewModels
             }
         }
 
-        private DateTime _Holdalarm3FromValue;
         public DateTime Holdalarm3FromValue
         {
             get { return _Holdalarm3FromValue; }
@@ -331,7 +303,6 @@ namespace GX103.ViewModels
             }
         }
 
-        private DateTime _Holdalarm4FromValue;
         public DateTime Holdalarm4FromValue
         {
             get { return _Holdalarm4FromValue; }
@@ -343,7 +314,6 @@ namespace GX103.ViewModels
             }
         }
 
-        private DateTime _Holdalarm5FromValue;
         public DateTime Holdalarm5FromValue
         {
             get { return _Holdalarm5FromValue; }
@@ -355,7 +325,6 @@ namespace GX103.ViewModels
             }
         }
 
-        private DateTime _Holdalarm6FromValue;
         public DateTime Holdalarm6FromValue
         {
             get { return _Holdalarm6FromValue; }
@@ -372,7 +341,6 @@ namespace GX103.ViewModels
         /// stored and compared as given; nothing here checks that it is later than the matching
         /// start value.
         /// </summary>
-        private DateTime _Holdalarm1ToValue;
         public DateTime Holdalarm1ToValue
         {
             get { return _Holdalarm1ToValue; }
@@ -384,7 +352,6 @@ namespace GX103.ViewModels
             }
         }
 
-        private DateTime _Holdalarm2ToValue;
         public DateTime Holdalarm2ToValue
         {
             get { return _Holdalarm2ToValue; }
@@ -396,7 +363,6 @@ namespace GX103.ViewModels
             }
         }
 
-        private DateTime _Holdalarm3ToValue;
         public DateTime Holdalarm3ToValue
         {
             get { return _Holdalarm3ToValue; }
@@ -408,7 +374,6 @@ namespace GX103.ViewModels
             }
         }
 
-        private DateTime _Holdalarm4ToValue;
         public DateTime Holdalarm4ToValue
         {
             get { return _Holdalarm4ToValue; }
@@ -420,7 +385,6 @@ namespace GX103.ViewModels
             }
         }
 
-        private DateTime _Holdalarm5ToValue;
         public DateTime Holdalarm5ToValue
         {
             get { return _Holdalarm5ToValue; }
@@ -432,7 +396,6 @@ namespace GX103.ViewModels
             }
         }
 
-        private DateTime _Holdalarm6ToValue;
         public DateTime Holdalarm6ToValue
         {
             get { return _Holdalarm6ToValue; }
@@ -448,7 +411,6 @@ namespace GX103.ViewModels
         /// Toggled independently of BundleValid; showing the description does not imply the bundle
         /// passed validation.
         /// </summary>
-        private Boolean _IsBundleDescriptionVisible;
         public Boolean IsBundleDescriptionVisible
         {
             get { return _IsBundleDescriptionVisible; ; }
@@ -460,7 +422,6 @@ namespace GX103.ViewModels
             }
         }
 
-        private Boolean _BundleValid;
         public Boolean BundleValid
         {
             get { return _BundleValid; }
@@ -476,7 +437,6 @@ namespace GX103.ViewModels
         /// Null until a bundle is selected, so views bound to it must tolerate a missing
         /// description.
         /// </summary>
-        private String _BundleDescription;
         public String BundleDescription
         {
             get { return _BundleDescription; }
@@ -488,7 +448,6 @@ namespace GX103.ViewModels
             }
         }
 
-        private String _BundleVersion;
         public String BundleVersion
         {
             get { return _BundleVersion; }
@@ -504,7 +463,6 @@ namespace GX103.ViewModels
         /// Holds the last update outcome text and keeps it until it is replaced, including across
         /// later attempts.
         /// </summary>
-        private String _UpdateResult;
         public String UpdateResult
         {
             get { return _UpdateResult; }
@@ -519,7 +477,6 @@ namespace GX103.ViewModels
         /// Stored as a Double with no clamping, so the range shown depends on whatever the updater
         /// assigns.
         /// </summary>
-        private Double _UpdateProgress;
         public Double UpdateProgress
         {
             get { return _UpdateProgress; }
@@ -533,7 +490,6 @@ namespace GX103.ViewModels
         /// <summary>
         /// Holds the chosen package as text; null means no package has been selected yet.
         /// </summary>
-        private String _SelectedPackage;
         public String SelectedPackage
         {
             get { return _SelectedPackage; }
@@ -545,7 +501,6 @@ namespace GX103.ViewModels
             }
         }
 
-        private String _SoftwareVersion;
         public String SoftwareVersion
         {
             get { return _SoftwareVersion; }
@@ -557,7 +512,6 @@ namespace GX103.ViewModels
             }
         }
 
-        private Boolean _IsGPSEnabled;
         public Boolean IsGPSEnabled
         {
             get { return _IsGPSEnabled; }
@@ -569,7 +523,6 @@ namespace GX103.ViewModels
             }
         }
 
-        private Boolean _LedsEnabled;
         public Boolean LedsEnabled
         {
             get { return _LedsEnabled; }
@@ -585,7 +538,6 @@ namespace GX103.ViewModels
         /// Nothing in this class ties IsGPSDisabled to IsGPSEnabled, so code that changes one must
         /// set the other to keep the pair consistent.
         /// </summary>
-        private Boolean _IsGPSDisabled;
         public Boolean IsGPSDisabled
         {
             get { return _IsGPSDisabled; }
@@ -601,7 +553,6 @@ namespace GX103.ViewModels
         /// This flag is only derived from the four coordinate strings; setting it directly is
         /// overwritten the next time any coordinate changes.
         /// </summary>
-        private Boolean _AreCoordinatesCorrect;
         public Boolean AreCoordinatesCorrect 
         {
             get { return _AreCoordinatesCorrect; }
@@ -613,7 +564,6 @@ namespace GX103.ViewModels
             }
         }
 
-        private String _GPSZonesContent;
         public String GPSZonesContent
         {
             get { return _GPSZonesContent; }
@@ -625,7 +575,6 @@ namespace GX103.ViewModels
             }
         }
 
-        private String _Latitude1Value;
         public String Latitude1Value
         {
             get { return _Latitude1Value; }
@@ -644,7 +593,6 @@ namespace GX103.ViewModels
             }
         }
 
-        private String _Longitude1Value;
         public String Longitude1Value
         {
             get { return _Longitude1Value; }
@@ -659,7 +607,6 @@ namespace GX103.ViewModels
             }
         }
 
-        private String _Latitude2Value;
         public String Latitude2Value
         {
             get { return _Latitude2Value; }
@@ -674,7 +621,6 @@ namespace GX103.ViewModels
             }
         }
 
-        private String _Longitude2Value;
         public String Longitude2Value
         {
             get { return _Longitude2Value; }
@@ -690,7 +636,6 @@ namespace GX103.ViewModels
         /// <summary>
         /// Integer thresholds in this class default to 0 and are not validated on assignment.
         /// </summary>
-        private Int32 _GPSALARMValue;
         public Int32 GPSALARMValue
         {
             get { return _GPSALARMValue; }
@@ -702,7 +647,6 @@ namespace GX103.ViewModels
             }
         }
 
-        private Int32 _GSMALARMValue;
         public Int32 GSMALARMValue
         {
             get { return _GSMALARMValue; }
@@ -717,7 +661,6 @@ namespace GX103.ViewModels
         /// <summary>
         /// Defaults to 0 when never set; the setter accepts any integer.
         /// </summary>
-        private Int32 _SelectedMapZoom;
         public Int32 SelectedMapZoom
         {
             get { return _SelectedMapZoom; }
@@ -733,7 +676,6 @@ namespace GX103.ViewModels
         /// Zero-based selected indices default to 0, so an unset index selects the first entry
         /// rather than none.
         /// </summary>
-        private Int32 _Latitude1SelectedIndex;
         public Int32 Latitude1SelectedIndex
         {
             get { return _Latitude1SelectedIndex; }
@@ -745,7 +687,6 @@ namespace GX103.ViewModels
             }
         }
 
-        private Int32 _Longitude1SelectedIndex;
         public Int32 Longitude1SelectedIndex
         {
             get { return _Longitude1SelectedIndex; }
@@ -756,7 +697,6 @@ namespace GX103.ViewModels
                 NotifyOfPropertyChange(() => Longitude1SelectedIndex);
             }
         }
-        private Int32 _Latitude2SelectedIndex;
         public Int32 Latitude2SelectedIndex
         {
             get { return _Latitude2SelectedIndex; }
@@ -767,7 +707,6 @@ namespace GX103.ViewModels
                 NotifyOfPropertyChange(() => Latitude2SelectedIndex);
             }
         }
-        private Int32 _Longitude2SelectedIndex;
         public Int32 Longitude2SelectedIndex
         {
             get { return _Longitude2SelectedIndex; }
@@ -782,7 +721,6 @@ namespace GX103.ViewModels
         /// <summary>
         /// Defaults to 0 until assigned; no bounds check is made here.
         /// </summary>
-        private Int32 _ZoneToBeRead;
         public Int32 ZoneToBeRead
         {
             get { return _ZoneToBeRead; }
@@ -798,7 +736,6 @@ namespace GX103.ViewModels
         /// GoogleChecked and OSMChecked are not kept exclusive by this class; the view or the
         /// caller decides which map source is active.
         /// </summary>
-        private Boolean _GoogleChecked;
         public Boolean GoogleChecked
         {
             get { return _GoogleChecked; }
@@ -810,7 +747,6 @@ namespace GX103.ViewModels
             }
         }
 
-        private Boolean _OSMChecked;
         public Boolean OSMChecked
         {
             get { return _OSMChecked; }
@@ -825,7 +761,6 @@ namespace GX103.ViewModels
 
 
 
-        private Boolean _GPSMAPALARMEnabled;
         public Boolean GPSMAPALARMEnabled 
         {
             get { return _GPSMAPALARMEnabled; }
@@ -837,7 +772,6 @@ namespace GX103.ViewModels
             }
         }
 
-        private Boolean _GSMALARMEnabled;
         public Boolean GSMALARMEnabled 
         {
             get { return _GSMALARMEnabled; }
@@ -849,7 +783,6 @@ namespace GX103.ViewModels
             }
         }
 
-        private Boolean _GPSALARMEnabled;
         public Boolean GPSALARMEnabled 
         {
             get { return _GPSALARMEnabled; }
@@ -860,7 +793,6 @@ namespace GX103.ViewModels
                 NotifyOfPropertyChange(() => GPSALARMEnabled);
             }
         }
-        private Boolean _RelayAlarm;
         public Boolean RelayAlarm 
         {
             get { return _RelayAlarm; }
@@ -872,7 +804,6 @@ namespace GX103.ViewModels
             }
         }
         
-        private Int32 _RelayAlarmValue;
         public Int32 RelayAlarmValue
         {
             get { return _RelayAlarmValue; }
@@ -888,7 +819,6 @@ namespace GX103.ViewModels
         /// Defaults to DateTime.MinValue until assigned; the setter accepts any value without range
         /// checks.
         /// </summary>
-        private DateTime _StatusIntervalValue;
         public DateTime StatusIntervalValue
         {
             get { return _StatusIntervalValue; }
@@ -900,7 +830,6 @@ namespace GX103.ViewModels
             }
         }
 
-        private Boolean _StatusIntervalEnabled;
         public Boolean StatusIntervalEnabled 
         {
             get { return _StatusIntervalEnabled; }
@@ -912,7 +841,6 @@ namespace GX103.ViewModels
             }
         }
 
-        private Boolean _IsAlarmEnabled;
         public Boolean IsAlarmEnabled
         {
             get { return _IsAlarmEnabled; }
@@ -928,7 +856,6 @@ namespace GX103.ViewModels
         /// As with the GPS pair, IsAlarmDisabled is an independent field; the setter does not
         /// update IsAlarmEnabled.
         /// </summary>
-        private Boolean _IsAlarmDisabled;
         public Boolean IsAlarmDisabled 
         {
             get { return _IsAlarmDisabled; }
@@ -942,7 +869,6 @@ namespace GX103.ViewModels
 
 
 
-        private Boolean _LockEnabled;
         public Boolean LockEnabled
         {
             get { return _LockEnabled; }
@@ -954,7 +880,6 @@ namespace GX103.ViewModels
             }
         }
 
-        private Boolean _USBEnabled;
         public Boolean USBEnabled
         {
             get { return _USBEnabled; }
@@ -966,7 +891,6 @@ namespace GX103.ViewModels
             }
         }
 
-        private Boolean _DiagnoseEnabled;
         public Boolean DiagnoseEnabled
         {
             get { return _DiagnoseEnabled; }
@@ -978,7 +902,6 @@ namespace GX103.ViewModels
             }
         }
 
-        private Boolean _LonghearEnabled;
         public Boolean LonghearEnabled
         {
             get { return _LonghearEnabled; }
@@ -990,7 +913,6 @@ namespace GX103.ViewModels
             }
         }
 
-        private Int32 _VoiceValue;
         public Int32 VoiceValue
         {
             get { return _VoiceValue; }
@@ -1002,7 +924,6 @@ namespace GX103.ViewModels
             }
         }
 
-        private Int32 _MoveValue;
         public Int32 MoveValue
         {
             get { return _MoveValue; }
@@ -1014,7 +935,6 @@ namespace GX103.ViewModels
             }
         }
 
-        private Int32 _ShockValue;
         public Int32 ShockValue
         {
             get { return _ShockValue; }
@@ -1026,7 +946,6 @@ namespace GX103.ViewModels
             }
         }
 
-        private Boolean _ExternOff;
         public Boolean ExternOff
         {
             get { return _ExternOff; }
@@ -1038,7 +957,6 @@ namespace GX103.ViewModels
             }
         }
 
-        private Boolean _ExternCommander;
         public Boolean ExternCommander
         {
             get { return _ExternCommander; }
@@ -1050,7 +968,6 @@ namespace GX103.ViewModels
             }
         }
 
-        private Boolean _VoiceEnabled;
         public Boolean VoiceEnabled
         {
             get { return _VoiceEnabled; }
@@ -1062,7 +979,6 @@ namespace GX103.ViewModels
             }
         }
 
-        private Boolean _MoveEnabled;
         public Boolean MoveEnabled
         {
             get { return _MoveEnabled; }
@@ -1074,7 +990,6 @@ namespace GX103.ViewModels
             }
         }
 
-        private Boolean _ShockEnabled;
         public Boolean ShockEnabled
         {
             get { return _ShockEnabled; }
@@ -1086,7 +1001,6 @@ namespace GX103.ViewModels
             }
         }
 
-        private Int32 _ExternType;
         public Int32 ExternType
         {
             get { return _ExternType; }
@@ -1098,7 +1012,6 @@ namespace GX103.ViewModels
             }
         }
 
-        private Int32 _ExternNOValue;
         public Int32 ExternNOValue
         {
             get { return _ExternNOValue; }
@@ -1110,7 +1023,6 @@ namespace GX103.ViewModels
             }
         }
 
-        private Int32 _ExternNCValue;
         public Int32 ExternNCValue
         {
             get { return _ExternNCValue; }
@@ -1122,7 +1034,6 @@ namespace GX103.ViewModels
             }
         }
 
-        private Boolean _RelayIsOn;
         public Boolean RelayIsOn
         {
             get { return _RelayIsOn; }
@@ -1138,7 +1049,6 @@ namespace GX103.ViewModels
         /// RelayIsOff is stored separately from RelayIsOn, so both must be set together to avoid
         /// showing the relay as on and off at once.
         /// </summary>
-        private Boolean _RelayIsOff;
         public Boolean RelayIsOff
         {
             get { return _RelayIsOff; }
@@ -1154,7 +1064,6 @@ namespace GX103.ViewModels
         /// ExternNO, ExternNC and ExternPIR are independent flags; ExternType is also stored on its
         /// own and is not derived from them.
         /// </summary>
-        private Boolean _ExternNO;
         public Boolean ExternNO
         {
             get { return _ExternNO; }
@@ -1166,7 +1075,6 @@ namespace GX103.ViewModels
             }
         }
 
-        private Boolean _ExternNC;
         public Boolean ExternNC
         {
             get { return _ExternNC; }
@@ -1178,7 +1086,6 @@ namespace GX103.ViewModels
             }
         }
 
-        private Boolean _ExternPIR;
         public Boolean ExternPIR
         {
             get { return _ExternPIR; }
@@ -1190,7 +1097,6 @@ namespace GX103.ViewModels
             }
         }
 
-        private Int32 _IdlealarmValue;
         public Int32 IdlealarmValue
         {
             get { return _IdlealarmValue; }
@@ -1202,7 +1108,6 @@ namespace GX103.ViewModels
             }
         }
 
-        private Int32 _GPSValue;
         public Int32 GPSValue
         {
             get { return _GPSValue; }
@@ -1218,7 +1123,6 @@ namespace GX103.ViewModels
         /// The incoming call options are separate booleans; no setter here clears the others, so
         /// keeping exactly one selected relies on the view or the caller.
         /// </summary>
-        private Boolean _IncallOff;
         public Boolean IncallOff
         {
             get { return _IncallOff; }
@@ -1230,7 +1134,6 @@ namespace GX103.ViewModels
             }
         }
 
-        private Boolean _IncallAll;
         public Boolean IncallAll
         {
             get { return _IncallAll; }
@@ -1242,7 +1145,6 @@ namespace GX103.ViewModels
             }
         }
 
-        private Boolean _IncallSilent;
         public Boolean IncallSilent
         {
             get { return _IncallSilent; }
@@ -1254,7 +1156,6 @@ namespace GX103.ViewModels
             }
         }
 
-        private Boolean _IncallGPS;
         public Boolean IncallGPS
         {
             get { return _IncallGPS; }
@@ -1266,7 +1167,6 @@ namespace GX103.ViewModels
             }
         }
 
-        private Boolean _IncallGPSMAP;
         public Boolean IncallGPSMAP
         {
             get { return _IncallGPSMAP; }
@@ -1278,7 +1178,6 @@ namespace GX103.ViewModels
             }
         }
 
-        private Boolean _IncallAlarm;
         public Boolean IncallAlarm
         {
             get { return _IncallAlarm; }
@@ -1293,7 +1192,6 @@ namespace GX103.ViewModels
         /// <summary>
         /// The new PIN is kept as plain text with no format or length check in the setter.
         /// </summary>
-        private String _NewDevPIN;
         public String NewDevPIN
         {
             get { return _NewDevPIN; }
@@ -1309,7 +1207,6 @@ namespace GX103.ViewModels
         /// Call and SMS flags are numbered per slot, and the digit must match the slot it
         /// configures elsewhere.
         /// </summary>
-        private Boolean _Call1;
         public Boolean Call1
         {
             get { return _Call1; }
@@ -1321,7 +1218,6 @@ namespace GX103.ViewModels
             }
         }
 
-        private Boolean _Call2;
         public Boolean Call2
         {
             get { return _Call2; }
@@ -1333,7 +1229,6 @@ namespace GX103.ViewModels
             }
         }
 
-        private Boolean _Call3;
         public Boolean Call3
         {
             get { return _Call3; }
@@ -1345,7 +1240,6 @@ namespace GX103.ViewModels
             }
         }
 
-        private Boolean _Call4;
         public Boolean Call4
         {
             get { return _Call4; }
@@ -1357,7 +1251,6 @@ namespace GX103.ViewModels
             }
         }
 
-        private Boolean _Call5;
         public Boolean Call5
         {
             get { return _Call5; }
@@ -1369,7 +1262,6 @@ namespace GX103.ViewModels
             }
         }
 
-        private Boolean _Call6;
         public Boolean Call6
         {
             get { return _Call6; }
@@ -1385,7 +1277,6 @@ namespace GX103.ViewModels
         /// There are five SMS flags against six call flags, so code looping over both lists must
         /// not assume equal counts.
         /// </summary>
-        private Boolean _SMS1;
         public Boolean SMS1
         {
             get { return _SMS1; }
@@ -1397,7 +1288,6 @@ namespace GX103.ViewModels
             }
         }
 
-        private Boolean _SMS2;
         public Boolean SMS2
         {
             get { return _SMS2; }
@@ -1409,7 +1299,6 @@ namespace GX103.ViewModels
             }
         }
 
-        private Boolean _SMS3;
         public Boolean SMS3
         {
             get { return _SMS3; }
@@ -1421,7 +1310,6 @@ namespace GX103.ViewModels
             }
         }
 
-        private Boolean _SMS4;
         public Boolean SMS4
         {
             get { return _SMS4; }
@@ -1433,7 +1321,6 @@ namespace GX103.ViewModels
             }
         }
 
-        private Boolean _SMS5;
         public Boolean SMS5
         {
             get { return _SMS5; }

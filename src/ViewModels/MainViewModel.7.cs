@@ -1,6 +1,4 @@
 using Caliburn.Micro;
-using GX103.Models;
-using MahApps.Metro.Controls.Dialogs;
 using System;
 using System.IO.Ports;
 using System.Linq;

@@ -1,0 +1,8 @@
+using System.Windows;
+
+namespace GX103
+{
+    public partial class App : Application
+    {
+    }
+}
