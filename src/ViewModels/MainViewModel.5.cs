@@ -354,10 +354,10 @@ namespace GX103.ViewModels
                                 int t = 0;
                                 string[] off1 = new string[2];
                                 string[] off2 = new string[2];
-                                // The all-days times come from ParseDate rather than from the
-                                // per-day parsing above. Hours land in off1 and minutes in off2,
-                                // in the same From/To order as for single days.
-                                ParseDate(ref off1, ref off2, ref t);
+                                // The all-days times come from the loaded file's Sunday entry,
+                                // which equals every other day here. Hours land in off1 and
+                                // minutes in off2, in the same From/To order as for single days.
+                                ParseDate2(ref off1, ref off2, ref t, conf);
                                 AllDaysFromValue = new DateTime(DateTime.Now.Year, DateTime.Now.Month, DateTime.Now.Day, Convert.ToInt16(off1[0]), Convert.ToInt16(off2[0]), 0);
                                 AllDaysToValue = new DateTime(DateTime.Now.Year, DateTime.Now.Month, DateTime.Now.Day, Convert.ToInt16(off1[1]), Convert.ToInt16(off2[1]), 0);
                             }
