@@ -1,8 +1,9 @@
 /*
  * Stand-in support for tests, not part of GX103: a pseudo-terminal has no modem lines, so
  * Linux refuses TIOCMGET/TIOCMSET/TIOCMBIS/TIOCMBIC on it, and Mono's SerialPort.Open fails
- * when it sets DTR and RTS. Loaded with LD_PRELOAD, this lets those requests succeed on a pty
- * (TIOCMGET reports no lines) and passes every other ioctl on unchanged.
+ * when it sets DTR and RTS. Loaded with LD_PRELOAD, this lets those four requests succeed where
+ * the device refuses them as not a terminal's (TIOCMGET then reports no lines); every other
+ * ioctl, and every answer but that refusal, passes through unchanged.
  */
 #define _GNU_SOURCE
 #include <dlfcn.h>
