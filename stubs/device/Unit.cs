@@ -180,10 +180,8 @@ class Unit
             case "STATUS":
                 return Status();
             case "GSMALARM":
-                return Ok("GSM alarm", "Name: " + name, "IMEI: " + imei, "GPS: " + OnOff(gps), "Security: " + OnOff(security), "Diagnose: " + OnOff(diagnose),
-                    "GSMAlarm: " + (gsmAlarm == 0 ? "off" : gsmAlarm + "%"), "GPSAlarm: " + (gpsAlarm == 0 ? "off" : gpsAlarm + "min"));
             case "GPSMAPALARM":
-                return Ok("GPS map alarm", "Name: " + name, "IMEI: " + imei, "GPS: " + OnOff(gps), "Security: " + OnOff(security), "Diagnose: " + OnOff(diagnose),
+                return Ok("Alarms", "Name: " + name, "IMEI: " + imei, "GPS: " + OnOff(gps), "Security: " + OnOff(security), "Diagnose: " + OnOff(diagnose),
                     "GSMAlarm: " + (gsmAlarm == 0 ? "off" : gsmAlarm + "%"), "GPSAlarm: " + (gpsAlarm == 0 ? "off" : gpsAlarm + "min"), "GPSMapAlarm: " + OnOff(gpsMapAlarm));
             case "GPSMAP":
                 int zoom = 15 - 2 * (map % 100);

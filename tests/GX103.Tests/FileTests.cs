@@ -2,7 +2,6 @@ using System;
 using System.IO;
 using System.IO.Compression;
 using System.Runtime.Serialization;
-using System.Text;
 using GX103.ViewModels;
 using Xunit;
 
