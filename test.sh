@@ -20,4 +20,6 @@ mkdir -p stubs/bin
 mcs -out:stubs/bin/unit.exe stubs/device/Unit.cs
 gcc -shared -fPIC -O2 -o stubs/bin/libptyioctl.so stubs/ptyioctl.c -ldl
 
+# Mono's file dialog remembers its last folder here; one that is gone hangs the dialog tests.
+rm -f ~/.mono/mwf_config
 LD_PRELOAD="$PWD/stubs/bin/libptyioctl.so" xvfb-run -a dotnet test tests/GX103.Tests

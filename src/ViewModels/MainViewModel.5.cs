@@ -190,8 +190,9 @@ namespace GX103.ViewModels
                         }
 
                         // Holdalarms2 holds one entry per weekday, from index 0 for Sunday to 6
-                        // for Saturday. An empty string means the day is inactive, and its times
-                        // are reset to 00:00. A null entry throws here.
+                        // for Saturday, and the all-days window at index 7. An empty string means
+                        // the day is inactive, and its times are reset to 00:00. A null entry
+                        // throws here.
                         if (conf.Holdalarms2[0] == "")
                         {
                             Sunday = false;
@@ -361,6 +362,17 @@ namespace GX103.ViewModels
                                 AllDaysFromValue = new DateTime(DateTime.Now.Year, DateTime.Now.Month, DateTime.Now.Day, Convert.ToInt16(off1[0]), Convert.ToInt16(off2[0]), 0);
                                 AllDaysToValue = new DateTime(DateTime.Now.Year, DateTime.Now.Month, DateTime.Now.Day, Convert.ToInt16(off1[1]), Convert.ToInt16(off2[1]), 0);
                             }
+                        }
+                        // The all-days window that SaveConfiguration writes to index 7.
+                        if (conf.Holdalarms2[7] != "")
+                        {
+                            AllDays = true;
+                            int t = 7;
+                            string[] off1 = new string[2];
+                            string[] off2 = new string[2];
+                            ParseDate2(ref off1, ref off2, ref t, conf);
+                            AllDaysFromValue = new DateTime(DateTime.Now.Year, DateTime.Now.Month, DateTime.Now.Day, Convert.ToInt16(off1[0]), Convert.ToInt16(off2[0]), 0);
+                            AllDaysToValue = new DateTime(DateTime.Now.Year, DateTime.Now.Month, DateTime.Now.Day, Convert.ToInt16(off1[1]), Convert.ToInt16(off2[1]), 0);
                         }
                         string[] time1 = new string[2];
                         string[] time2 = new string[2];
