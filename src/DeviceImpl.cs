@@ -157,9 +157,9 @@ namespace GX103
                 }
             }
 
-            // The stopwatch is stopped as soon as a reply is matched, so this check only fires
-            // when no recognised reply arrived within the limit.
-            if (sw.ElapsedMilliseconds > 2000)
+            // runFlag is cleared as soon as a reply is matched, so this check only fires when no
+            // recognised reply arrived within the limit.
+            if (runFlag)
             {
                 ErrorFlag = true;
                 responseStr = "Timeout occured, please make sure that device is connected correctly!";
@@ -1617,8 +1617,8 @@ namespace GX103
                 }
 
                 // The checks run in sequence and are not exclusive, so a later match overwrites
-                // Extern from an earlier one. For NO, NC and PIR the third space-separated word is
-                // the time or PIR value. Relay is only assigned in the off case.
+                // Extern from an earlier one. For NO, NC, Alarm and PIR the third space-separated word
+                // is the time or PIR value. Relay is assigned in the off and Alarm cases.
                 if (dataFound[1].Contains("NO"))
                 {
                     telAssignment = dataFound[1].Split(new char[] { ' ' });
@@ -1636,7 +1636,7 @@ namespace GX103
                 if (dataFound[1].Contains("Alarm"))
                 {
                     telAssignment = dataFound[1].Split(new char[] { ' ' });
-
+                    ret.Relay = "ALARM"; ret.RelayTime = Convert.ToInt16(telAssignment[2]);
                 }
 
                 if (dataFound[1].Contains("PIR"))
@@ -1913,9 +1913,8 @@ namespace GX103
 
             if (!ErrorFlag)
             {
-                // The pattern is unanchored, so the first run of four digits anywhere in the input
-                // is used. For example, "12345" sends "1234" and "a9876" sends "9876".
-                Regex RegEx = new Regex(@"([0-9]{4})");
+                // The whole input must be four digits, so "12345" and "a9876" are refused.
+                Regex RegEx = new Regex(@"^([0-9]{4})$");
 
                 if (newPIN == null)
                 {

@@ -544,10 +544,9 @@ namespace GX103.ViewModels
         {
             // Latitude needs two digits, a dot and six digits, for example "48.137154". Longitude
             // needs three digits before the dot, so 11.5 degrees must be entered as "011.575382".
-            // Match searches anywhere in the text, so surrounding characters do not by themselves
-            // fail the check.
-            Regex latExp = new Regex(@"(?:[0-9]{2})\.(?:[0-9]{6})");
-            Regex lngExp = new Regex(@"(?:[0-9]{3})\.(?:[0-9]{6})");
+            // The patterns are anchored, so extra digits or surrounding text fail the check.
+            Regex latExp = new Regex(@"^(?:[0-9]{2})\.(?:[0-9]{6})$");
+            Regex lngExp = new Regex(@"^(?:[0-9]{3})\.(?:[0-9]{6})$");
             // Any blank field sets AreCoordinatesCorrect to false without running the patterns.
             // All four values must pass for it to become true.
             if (!String.IsNullOrWhiteSpace(Latitude1Value) && !String.IsNullOrWhiteSpace(Latitude2Value) && !String.IsNullOrWhiteSpace(Longitude1Value) && !String.IsNullOrWhiteSpace(Longitude2Value))
@@ -615,7 +614,8 @@ namespace GX103.ViewModels
 
             }
             catch (Exception)
-            { 
+            {
+                Informations = "Unable to set PIN on device!";
             }
         }
 
@@ -781,9 +781,10 @@ namespace GX103.ViewModels
         {
             this.UpdateResult = "";
             var Updater = new FirmwareUpdater(Device);
-            // Progress values come from the upload and are marshalled through a dispatcher before
-            // they reach the bound UpdateProgress property.
-            Updater.UpdateProgress += (double val) => Dispatcher.CurrentDispatcher.Invoke(() =>
+            // Progress values come from the upload on the worker thread and are marshalled through
+            // the calling (UI) thread's dispatcher before they reach the bound UpdateProgress property.
+            Dispatcher dispatcher = Dispatcher.CurrentDispatcher;
+            Updater.UpdateProgress += (double val) => dispatcher.Invoke(() =>
             {
                 UpdateProgress = val;
             });
@@ -880,7 +881,7 @@ namespace GX103.ViewModels
                         }
                         else
                         {
-                            isDeviceCorrect = false;
+                            IsDeviceCorrect = false;
                         }
 
                         if (isDeviceCorrect)
@@ -976,6 +977,7 @@ namespace GX103.ViewModels
             }
             catch (Exception)
             {
+                GPSZonesContent = "Error!";
             }
         }
 
@@ -1000,6 +1002,7 @@ namespace GX103.ViewModels
             }
             catch (Exception)
             {
+                Informations = "Unable to enable GPS on device!";
             }
         }
 
@@ -1021,6 +1024,7 @@ namespace GX103.ViewModels
             }
             catch (Exception)
             {
+                Informations = "Unable to disable GPS on device!";
             }
         }
 
@@ -1044,6 +1048,7 @@ namespace GX103.ViewModels
             }
             catch (Exception)
             {
+                Informations = "Unable to enable alarms on device!";
             }
         }
 
@@ -1065,6 +1070,7 @@ namespace GX103.ViewModels
             }
             catch (Exception)
             {
+                Informations = "Unable to disable alarms on device!";
             }
         }
 
@@ -1085,6 +1091,7 @@ namespace GX103.ViewModels
             }
             catch (Exception)
             {
+                GPSZonesContent = "Unable delete GPSZONE number " + ZoneToBeRead + " from device!";
             }
         }
 
@@ -1106,6 +1113,7 @@ namespace GX103.ViewModels
             }
             catch (Exception)
             {
+                GPSZonesContent = "Unable to set GPSZONE on device!";
             }
         }
 
@@ -1122,12 +1130,12 @@ namespace GX103.ViewModels
                     Error = Device.FactoryReset(DevPIN);
 
                 }
-                catch (Exception)
+                catch (Exception e)
                 {
+                    Error = e.Message;
                 }
                 // An empty Error leads to a full re-read, so the controls show the configuration
-                // after the reset. If FactoryReset throws, Error keeps its previous value and that
-                // value decides this branch.
+                // after the reset. If FactoryReset throws, its message is shown as the error.
                 if (Error == "")
                 {
                     ReadFromDevice();

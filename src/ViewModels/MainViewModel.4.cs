@@ -30,9 +30,8 @@ namespace GX103.ViewModels
                 ErrorIsVisible = false;
                 WaitIsVisible = true;
 
-                // Every exception from building the config or from the device call is swallowed
-                // here. The outcome then depends only on what Error already held before this
-                // write.
+                // An exception from building the config or from the device call leaves its message
+                // in Error, so the completed handler reports the write as failed.
                 try
                 {
                     GX103Configuration config = new GX103Configuration();
@@ -1063,8 +1062,9 @@ namespace GX103.ViewModels
                     Error = Device.SetDeviceConf(DevPIN, config);
 
                 }
-                catch (Exception)
+                catch (Exception e)
                 {
+                    Error = e.Message;
                 }
                 // The short pause happens after the device call, whether or not it succeeded, and
                 // before RunWorkerCompleted runs.
@@ -1074,8 +1074,7 @@ namespace GX103.ViewModels
             OpenWorker.RunWorkerCompleted += new RunWorkerCompletedEventHandler((object o, RunWorkerCompletedEventArgs ea) =>
             {
                 // This runs on the thread that called RunWorkerAsync. Only an exactly empty Error
-                // counts as success. If SetDeviceConf threw, the empty catch left Error unchanged,
-                // so the value from the previous write decides which panel shows.
+                // counts as success. If SetDeviceConf threw, Error holds the exception's message.
                 if (Error == "")
                 {
                     Informations = "Successfully changed configuration on device!";

@@ -744,7 +744,7 @@ namespace GX103.ViewModels
                         }
                         if (conf.Extern == "OFF")
                         {
-                            RelayIsOff = true;
+                            ExternOff = true;
                         }
                         // Relay "ALARM" also carries a switch time. Relay codes other than ON, OFF
                         // and ALARM leave the relay flags unchanged.

@@ -957,7 +957,7 @@ namespace GX103.ViewModels
 			}
 			if (config.Extern == "OFF")
 			{
-				RelayIsOff = true;
+				ExternOff = true;
 			}
 			// Relay states are only ever set to true here. A value other than ON, OFF or ALARM
 			// leaves every relay flag untouched.

@@ -32,6 +32,9 @@ namespace GX103.Tests
                 vm.NewDevPIN = "12";
                 vm.DevicePinChange();
                 Assert.Equal("Unable to set PIN on device!\n\n\nNew PIN must be 4 digits long!", vm.Informations);
+                vm.NewDevPIN = "12345";
+                vm.DevicePinChange();
+                Assert.Equal("Unable to set PIN on device!\n\n\nNew PIN must be 4 digits long!", vm.Informations);
 
                 vm.NewDevPIN = "4321";
                 vm.DevicePinChange();

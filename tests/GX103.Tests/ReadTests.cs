@@ -23,6 +23,7 @@ namespace GX103.Tests
                 Assert.Equal("", vm.TEL1);
                 Assert.Equal(5, vm.SpeakerValue);
                 Assert.True(vm.BeepIsOn);
+                Assert.True(vm.ExternOff);
                 Assert.True(vm.IsAlarmDisabled);
                 Assert.False(vm.StatusIntervalEnabled);
             }

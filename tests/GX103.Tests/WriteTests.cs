@@ -86,12 +86,13 @@ namespace GX103.Tests
         }
 
         [Fact]
-        public void OneWindowForEveryDayComesBackAsAllDays()
+        public void OneWindowForEveryDayAndTheRelayOnAlarmComeBack()
         {
             using (var unit = new StandInUnit())
             {
                 var vm = unit.ReadInto();
                 vm.AllDays = true; vm.AllDaysFromValue = At(7, 0); vm.AllDaysToValue = At(22, 15);
+                vm.RelayAlarm = true; vm.RelayAlarmValue = 30;
                 WriteAndWait(vm);
 
                 var back = unit.ReadInto();
@@ -99,6 +100,8 @@ namespace GX103.Tests
                 Assert.False(back.Monday);
                 Assert.Equal(At(7, 0), back.AllDaysFromValue);
                 Assert.Equal(At(22, 15), back.AllDaysToValue);
+                Assert.True(back.RelayAlarm);
+                Assert.Equal(30, back.RelayAlarmValue);
             }
         }
 
@@ -111,6 +114,14 @@ namespace GX103.Tests
                 vm.DevPIN = "0000";
                 WriteAndWait(vm);
                 Assert.Equal("Unable to set config on device!\n\n\nWrong PIN\nCommand refused", vm.Informations);
+                Assert.True(vm.ErrorIsVisible);
+
+                // A write that cannot reach the unit fails too, even after a command that succeeded.
+                vm.DevPIN = "1513";
+                vm.EnableGPS();
+                vm.ClosePort();
+                WriteAndWait(vm);
+                Assert.StartsWith("Unable to set config on device!", vm.Informations);
                 Assert.True(vm.ErrorIsVisible);
             }
         }
