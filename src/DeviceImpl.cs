@@ -1617,8 +1617,8 @@ namespace GX103
                 }
 
                 // The checks run in sequence and are not exclusive, so a later match overwrites
-                // Extern from an earlier one. For NO, NC, Alarm and PIR the third space-separated word
-                // is the time or PIR value. Relay is assigned in the off and Alarm cases.
+                // Extern from an earlier one. For NO, NC, Alarm and PIR the third space-separated
+                // word is the time or PIR value. Relay is assigned in the off and Alarm cases.
                 if (dataFound[1].Contains("NO"))
                 {
                     telAssignment = dataFound[1].Split(new char[] { ' ' });

@@ -782,7 +782,8 @@ namespace GX103.ViewModels
             this.UpdateResult = "";
             var Updater = new FirmwareUpdater(Device);
             // Progress values come from the upload on the worker thread and are marshalled through
-            // the calling (UI) thread's dispatcher before they reach the bound UpdateProgress property.
+            // the dispatcher of the calling (UI) thread before they reach the bound UpdateProgress
+            // property.
             Dispatcher dispatcher = Dispatcher.CurrentDispatcher;
             Updater.UpdateProgress += (double val) => dispatcher.Invoke(() =>
             {
