@@ -351,68 +351,68 @@ namespace GX103.ViewModels
                     {
                         // The seven flags form a mask in the order Su Mo Tu We Th Fr Sa, one '1'
                         // or '0' per day, with Sunday first.
-                        char[] ca = new char[7];
+                        char[] days = new char[7];
                         if (Holdalarm1Su == true)
                         {
-                            ca[0] = '1';
+                            days[0] = '1';
                         }
                         else
                         {
-                            ca[0] = '0';
+                            days[0] = '0';
                         }
 
                         if (Holdalarm1Mo == true)
                         {
-                            ca[1] = '1';
+                            days[1] = '1';
                         }
                         else
                         {
-                            ca[1] = '0';
+                            days[1] = '0';
                         }
 
                         if (Holdalarm1Tu == true)
                         {
-                            ca[2] = '1';
+                            days[2] = '1';
                         }
                         else
                         {
-                            ca[2] = '0';
+                            days[2] = '0';
                         }
 
                         if (Holdalarm1We == true)
                         {
-                            ca[3] = '1';
+                            days[3] = '1';
                         }
                         else
                         {
-                            ca[3] = '0';
+                            days[3] = '0';
                         }
 
                         if (Holdalarm1Th == true)
                         {
-                            ca[4] = '1';
+                            days[4] = '1';
                         }
                         else
                         {
-                            ca[4] = '0';
+                            days[4] = '0';
                         }
 
                         if (Holdalarm1Fr == true)
                         {
-                            ca[5] = '1';
+                            days[5] = '1';
                         }
                         else
                         {
-                            ca[5] = '0';
+                            days[5] = '0';
                         }
 
                         if (Holdalarm1Sa == true)
                         {
-                            ca[6] = '1';
+                            days[6] = '1';
                         }
                         else
                         {
-                            ca[6] = '0';
+                            days[6] = '0';
                         }
 
                         // The format is "fromHour fromMinute toHour toMinute mask", separated by
@@ -420,7 +420,7 @@ namespace GX103.ViewModels
                         // Friday gives "8 5 17 30 0111110".
                         config.Holdalarms[0] = Holdalarm1FromValue.Hour + " " + Holdalarm1FromValue.Minute +
                             " " + Holdalarm1ToValue.Hour + " " + Holdalarm1ToValue.Minute +
-                            " " + ca[0].ToString() + ca[1].ToString() + ca[2].ToString() + ca[3].ToString() + ca[4].ToString() + ca[5].ToString() + ca[6].ToString();
+                            " " + days[0] + days[1] + days[2] + days[3] + days[4] + days[5] + days[6];
                     }
                     else
                     {
@@ -429,73 +429,73 @@ namespace GX103.ViewModels
 
                     if (Holdalarm2Su || Holdalarm2Mo || Holdalarm2Tu || Holdalarm2We || Holdalarm2Th || Holdalarm2Fr || Holdalarm2Sa)
                     {
-                        char[] ca = new char[7];
+                        char[] days = new char[7];
                         if (Holdalarm2Su == true)
                         {
-                            ca[0] = '1';
+                            days[0] = '1';
                         }
                         else
                         {
-                            ca[0] = '0';
+                            days[0] = '0';
                         }
 
                         if (Holdalarm2Mo == true)
                         {
-                            ca[1] = '1';
+                            days[1] = '1';
                         }
                         else
                         {
-                            ca[1] = '0';
+                            days[1] = '0';
                         }
 
                         if (Holdalarm2Tu == true)
                         {
-                            ca[2] = '1';
+                            days[2] = '1';
                         }
                         else
                         {
-                            ca[2] = '0';
+                            days[2] = '0';
                         }
 
                         if (Holdalarm2We == true)
                         {
-                            ca[3] = '1';
+                            days[3] = '1';
                         }
                         else
                         {
-                            ca[3] = '0';
+                            days[3] = '0';
                         }
 
                         if (Holdalarm2Th == true)
                         {
-                            ca[4] = '1';
+                            days[4] = '1';
                         }
                         else
                         {
-                            ca[4] = '0';
+                            days[4] = '0';
                         }
 
                         if (Holdalarm2Fr == true)
                         {
-                            ca[5] = '1';
+                            days[5] = '1';
                         }
                         else
                         {
-                            ca[5] = '0';
+                            days[5] = '0';
                         }
 
                         if (Holdalarm2Sa == true)
                         {
-                            ca[6] = '1';
+                            days[6] = '1';
                         }
                         else
                         {
-                            ca[6] = '0';
+                            days[6] = '0';
                         }
 
                         config.Holdalarms[1] = Holdalarm2FromValue.Hour + " " + Holdalarm2FromValue.Minute +
                             " " + Holdalarm2ToValue.Hour + " " + Holdalarm2ToValue.Minute +
-                            " " + ca[0].ToString() + ca[1].ToString() + ca[2].ToString() + ca[3].ToString() + ca[4].ToString() + ca[5].ToString() + ca[6].ToString();
+                            " " + days[0] + days[1] + days[2] + days[3] + days[4] + days[5] + days[6];
                     }
                     else
                     {
@@ -504,73 +504,73 @@ namespace GX103.ViewModels
 
                     if (Holdalarm3Su || Holdalarm3Mo || Holdalarm3Tu || Holdalarm3We || Holdalarm3Th || Holdalarm3Fr || Holdalarm3Sa)
                     {
-                        char[] ca = new char[7];
+                        char[] days = new char[7];
                         if (Holdalarm3Su == true)
                         {
-                            ca[0] = '1';
+                            days[0] = '1';
                         }
                         else
                         {
-                            ca[0] = '0';
+                            days[0] = '0';
                         }
 
                         if (Holdalarm3Mo == true)
                         {
-                            ca[1] = '1';
+                            days[1] = '1';
                         }
                         else
                         {
-                            ca[1] = '0';
+                            days[1] = '0';
                         }
 
                         if (Holdalarm3Tu == true)
                         {
-                            ca[2] = '1';
+                            days[2] = '1';
                         }
                         else
                         {
-                            ca[2] = '0';
+                            days[2] = '0';
                         }
 
                         if (Holdalarm3We == true)
                         {
-                            ca[3] = '1';
+                            days[3] = '1';
                         }
                         else
                         {
-                            ca[3] = '0';
+                            days[3] = '0';
                         }
 
                         if (Holdalarm3Th == true)
                         {
-                            ca[4] = '1';
+                            days[4] = '1';
                         }
                         else
                         {
-                            ca[4] = '0';
+                            days[4] = '0';
                         }
 
                         if (Holdalarm3Fr == true)
                         {
-                            ca[5] = '1';
+                            days[5] = '1';
                         }
                         else
                         {
-                            ca[5] = '0';
+                            days[5] = '0';
                         }
 
                         if (Holdalarm3Sa == true)
                         {
-                            ca[6] = '1';
+                            days[6] = '1';
                         }
                         else
                         {
-                            ca[6] = '0';
+                            days[6] = '0';
                         }
 
                         config.Holdalarms[2] = Holdalarm3FromValue.Hour + " " + Holdalarm3FromValue.Minute +
                             " " + Holdalarm3ToValue.Hour + " " + Holdalarm3ToValue.Minute +
-                            " " + ca[0].ToString() + ca[1].ToString() + ca[2].ToString() + ca[3].ToString() + ca[4].ToString() + ca[5].ToString() + ca[6].ToString();
+                            " " + days[0] + days[1] + days[2] + days[3] + days[4] + days[5] + days[6];
                     }
                     else
                     {
@@ -579,73 +579,73 @@ namespace GX103.ViewModels
 
                     if (Holdalarm4Su || Holdalarm4Mo || Holdalarm4Tu || Holdalarm4We || Holdalarm4Th || Holdalarm4Fr || Holdalarm4Sa)
                     {
-                        char[] ca = new char[7];
+                        char[] days = new char[7];
                         if (Holdalarm4Su == true)
                         {
-                            ca[0] = '1';
+                            days[0] = '1';
                         }
                         else
                         {
-                            ca[0] = '0';
+                            days[0] = '0';
                         }
 
                         if (Holdalarm4Mo == true)
                         {
-                            ca[1] = '1';
+                            days[1] = '1';
                         }
                         else
                         {
-                            ca[1] = '0';
+                            days[1] = '0';
                         }
 
                         if (Holdalarm4Tu == true)
                         {
-                            ca[2] = '1';
+                            days[2] = '1';
                         }
                         else
                         {
-                            ca[2] = '0';
+                            days[2] = '0';
                         }
 
                         if (Holdalarm4We == true)
                         {
-                            ca[3] = '1';
+                            days[3] = '1';
                         }
                         else
                         {
-                            ca[3] = '0';
+                            days[3] = '0';
                         }
 
                         if (Holdalarm4Th == true)
                         {
-                            ca[4] = '1';
+                            days[4] = '1';
                         }
                         else
                         {
-                            ca[4] = '0';
+                            days[4] = '0';
                         }
 
                         if (Holdalarm4Fr == true)
                         {
-                            ca[5] = '1';
+                            days[5] = '1';
                         }
                         else
                         {
-                            ca[5] = '0';
+                            days[5] = '0';
                         }
 
                         if (Holdalarm4Sa == true)
                         {
-                            ca[6] = '1';
+                            days[6] = '1';
                         }
                         else
                         {
-                            ca[6] = '0';
+                            days[6] = '0';
                         }
 
                         config.Holdalarms[3] = Holdalarm4FromValue.Hour + " " + Holdalarm4FromValue.Minute +
                             " " + Holdalarm4ToValue.Hour + " " + Holdalarm4ToValue.Minute +
-                            " " + ca[0].ToString() + ca[1].ToString() + ca[2].ToString() + ca[3].ToString() + ca[4].ToString() + ca[5].ToString() + ca[6].ToString();
+                            " " + days[0] + days[1] + days[2] + days[3] + days[4] + days[5] + days[6];
                     }
                     else
                     {
@@ -654,73 +654,73 @@ namespace GX103.ViewModels
 
                     if (Holdalarm5Su || Holdalarm5Mo || Holdalarm5Tu || Holdalarm5We || Holdalarm5Th || Holdalarm5Fr || Holdalarm5Sa)
                     {
-                        char[] ca = new char[7];
+                        char[] days = new char[7];
                         if (Holdalarm5Su == true)
                         {
-                            ca[0] = '1';
+                            days[0] = '1';
                         }
                         else
                         {
-                            ca[0] = '0';
+                            days[0] = '0';
                         }
 
                         if (Holdalarm5Mo == true)
                         {
-                            ca[1] = '1';
+                            days[1] = '1';
                         }
                         else
                         {
-                            ca[1] = '0';
+                            days[1] = '0';
                         }
 
                         if (Holdalarm5Tu == true)
                         {
-                            ca[2] = '1';
+                            days[2] = '1';
                         }
                         else
                         {
-                            ca[2] = '0';
+                            days[2] = '0';
                         }
 
                         if (Holdalarm5We == true)
                         {
-                            ca[3] = '1';
+                            days[3] = '1';
                         }
                         else
                         {
-                            ca[3] = '0';
+                            days[3] = '0';
                         }
 
                         if (Holdalarm5Th == true)
                         {
-                            ca[4] = '1';
+                            days[4] = '1';
                         }
                         else
                         {
-                            ca[4] = '0';
+                            days[4] = '0';
                         }
 
                         if (Holdalarm5Fr == true)
                         {
-                            ca[5] = '1';
+                            days[5] = '1';
                         }
                         else
                         {
-                            ca[5] = '0';
+                            days[5] = '0';
                         }
 
                         if (Holdalarm5Sa == true)
                         {
-                            ca[6] = '1';
+                            days[6] = '1';
                         }
                         else
                         {
-                            ca[6] = '0';
+                            days[6] = '0';
                         }
 
                         config.Holdalarms[4] = Holdalarm5FromValue.Hour + " " + Holdalarm5FromValue.Minute +
                             " " + Holdalarm5ToValue.Hour + " " + Holdalarm5ToValue.Minute +
-                            " " + ca[0].ToString() + ca[1].ToString() + ca[2].ToString() + ca[3].ToString() + ca[4].ToString() + ca[5].ToString() + ca[6].ToString();
+                            " " + days[0] + days[1] + days[2] + days[3] + days[4] + days[5] + days[6];
                     }
                     else
                     {
@@ -729,73 +729,73 @@ namespace GX103.ViewModels
 
                     if (Holdalarm6Su || Holdalarm6Mo || Holdalarm6Tu || Holdalarm6We || Holdalarm6Th || Holdalarm6Fr || Holdalarm6Sa)
                     {
-                        char[] ca = new char[7];
+                        char[] days = new char[7];
                         if (Holdalarm6Su == true)
                         {
-                            ca[0] = '1';
+                            days[0] = '1';
                         }
                         else
                         {
-                            ca[0] = '0';
+                            days[0] = '0';
                         }
 
                         if (Holdalarm6Mo == true)
                         {
-                            ca[1] = '1';
+                            days[1] = '1';
                         }
                         else
                         {
-                            ca[1] = '0';
+                            days[1] = '0';
                         }
 
                         if (Holdalarm6Tu == true)
                         {
-                            ca[2] = '1';
+                            days[2] = '1';
                         }
                         else
                         {
-                            ca[2] = '0';
+                            days[2] = '0';
                         }
 
                         if (Holdalarm6We == true)
                         {
-                            ca[3] = '1';
+                            days[3] = '1';
                         }
                         else
                         {
-                            ca[3] = '0';
+                            days[3] = '0';
                         }
 
                         if (Holdalarm6Th == true)
                         {
-                            ca[4] = '1';
+                            days[4] = '1';
                         }
                         else
                         {
-                            ca[4] = '0';
+                            days[4] = '0';
                         }
 
                         if (Holdalarm6Fr == true)
                         {
-                            ca[5] = '1';
+                            days[5] = '1';
                         }
                         else
                         {
-                            ca[5] = '0';
+                            days[5] = '0';
                         }
 
                         if (Holdalarm6Sa == true)
                         {
-                            ca[6] = '1';
+                            days[6] = '1';
                         }
                         else
                         {
-                            ca[6] = '0';
+                            days[6] = '0';
                         }
 
                         config.Holdalarms[5] = Holdalarm6FromValue.Hour + " " + Holdalarm6FromValue.Minute +
                             " " + Holdalarm6ToValue.Hour + " " + Holdalarm6ToValue.Minute +
-                            " " + ca[0].ToString() + ca[1].ToString() + ca[2].ToString() + ca[3].ToString() + ca[4].ToString() + ca[5].ToString() + ca[6].ToString();
+                            " " + days[0] + days[1] + days[2] + days[3] + days[4] + days[5] + days[6];
                     }
                     else
                     {
