@@ -763,7 +763,7 @@ namespace GX103.ViewModels
                         // marks the package invalid and shows InvalidPackage, while
                         // SelectedPackage keeps the chosen name.
                         updateBundle = new UpdateBundle(path);
-                        this.BundleVersion = updateBundle.BundleVersion.ToString();
+                        this.BundleVersion = updateBundle.BundleVersion;
                         this.BundleDescription = updateBundle.Description;
                         this.IsBundleDescriptionVisible = true;
                         this.BundleValid = true;
