@@ -18,8 +18,6 @@ namespace GX103.ViewModels
         /// <summary>
         /// Each day flag belongs to one numbered hold schedule, and the digit in the name must
         /// match the digit of the From and To values it pairs with.
-        /// </summary>
-        /// <summary>
         /// Every setter in this region raises a change notification even when the new value equals
         /// the old one, so bindings refresh on each assignment.
         /// </summary>
