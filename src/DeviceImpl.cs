@@ -65,12 +65,12 @@ namespace GX103
                 SendCommand("AT+CMD=\"TEST NAME #" + SIMPIN + "\"");
                 Thread.Sleep(100);
                 byte[] br = new byte[1024];
-                string[] tokensWithRN = { "\r" };
+                string[] tokensWithCR = { "\r" };
                 PortHandler.Read(br, 0, br.Length);
                 // Split with StringSplitOptions.None keeps empty entries, so index 3 counts blank
                 // lines as well. The trailing zero bytes of the 1024-byte buffer stay in the last
                 // entry.
-                ret = new SoftVersion(Encoding.ASCII.GetString(br).Split(tokensWithRN, StringSplitOptions.None)[3]);
+                ret = new SoftVersion(Encoding.ASCII.GetString(br).Split(tokensWithCR, StringSplitOptions.None)[3]);
             }
             catch (Exception)
             { }
@@ -91,8 +91,8 @@ namespace GX103
                 byte[] br = new byte[1024];
                 PortHandler.Read(br, 0, br.Length);
 
-                string[] tokensWithRN = { "\r" };
-                String[] tmpArr = Encoding.ASCII.GetString(br).Split(tokensWithRN, StringSplitOptions.None);
+                string[] tokensWithCR = { "\r" };
+                String[] tmpArr = Encoding.ASCII.GetString(br).Split(tokensWithCR, StringSplitOptions.None);
                 if (tmpArr.Length > 2)
                 {
                     ret = new ProductName(tmpArr[2]);
@@ -133,13 +133,13 @@ namespace GX103
                 if (responseStr.Contains("ERROR") || responseStr.Contains("FEHLER") || responseStr.Contains("INFO:"))
                 {
 
-                    string[] tmpArr, tokensWithRN = { "\r" };
+                    string[] tmpArr, tokensWithCR = { "\r" };
 
                     // A reply with fewer than five lines keeps its raw text here but is still
                     // flagged as an error.
                     try
                     {
-                        tmpArr = responseStr.Split(tokensWithRN, StringSplitOptions.None);
+                        tmpArr = responseStr.Split(tokensWithCR, StringSplitOptions.None);
                         responseStr = tmpArr[3] + "\n" + tmpArr[4];
                     }
                     catch (Exception) { }
@@ -177,15 +177,15 @@ namespace GX103
             bool ErrorFlag = false;
             string status = "";
 
-            string[] tokensWithRN, tmpArr;
-            tokensWithRN = new string[] { "\r" };
+            string[] tokensWithCR, tmpArr;
+            tokensWithCR = new string[] { "\r" };
             SendCommand("AT+CMD=\"TEST GPSZONE #" + SIMPIN + "\"");
             Thread.Sleep(150);
             byte[] br = new byte[1024];
             PortHandler.Read(br, 0, br.Length);
 
             status = Encoding.ASCII.GetString(br);
-            tmpArr = status.Split(tokensWithRN, StringSplitOptions.None);
+            tmpArr = status.Split(tokensWithCR, StringSplitOptions.None);
             // The text after the first ':' is the state. A reply with fewer than three lines, or
             // with no colon on that line, throws out of this method because nothing here catches
             // it.
@@ -208,7 +208,7 @@ namespace GX103
             PortHandler.Read(br, 0, br.Length);
 
             status = Encoding.ASCII.GetString(br);
-            tmpArr = status.Split(tokensWithRN, StringSplitOptions.None);
+            tmpArr = status.Split(tokensWithCR, StringSplitOptions.None);
             response = tmpArr[2].Split(new char[] { ':' });
 
             // Any state word other than on/off/ein/aus makes the method return an empty string.
@@ -302,10 +302,10 @@ namespace GX103
 
             if (response.Contains("GPS"))
             {
-                string[] tmpArr, tokensWithRN = { "\r" };
+                string[] tmpArr, tokensWithCR = { "\r" };
                 try
                 {
-                    tmpArr = response.Split(tokensWithRN, StringSplitOptions.None);
+                    tmpArr = response.Split(tokensWithCR, StringSplitOptions.None);
                     string[] dataFound = tmpArr[5].Split(new char[] { ':' });
                     // No Trim is applied here, so a state word followed by spaces does not count
                     // as success.
@@ -340,10 +340,10 @@ namespace GX103
 
             if (response.Contains("GPS"))
             {
-                string[] tmpArr, tokensWithRN = { "\r" };
+                string[] tmpArr, tokensWithCR = { "\r" };
                 try
                 {
-                    tmpArr = response.Split(tokensWithRN, StringSplitOptions.None);
+                    tmpArr = response.Split(tokensWithCR, StringSplitOptions.None);
                     string[] dataFound = tmpArr[5].Split(new char[] { ':' });
                     if (dataFound[1] == "off" || dataFound[1] == "aus")
                     {
@@ -377,10 +377,10 @@ namespace GX103
 
             if (response.Contains("Alarm"))
             {
-                string[] tmpArr, tokensWithRN = { "\r" };
+                string[] tmpArr, tokensWithCR = { "\r" };
                 try
                 {
-                    tmpArr = response.Split(tokensWithRN, StringSplitOptions.None);
+                    tmpArr = response.Split(tokensWithCR, StringSplitOptions.None);
                     string[] dataFound = tmpArr[2].Split(new char[] { ':' });
                     if (dataFound[1] == "Enable")
                     {
@@ -413,10 +413,10 @@ namespace GX103
 
             if (response.Contains("Alarm"))
             {
-                string[] tmpArr, tokensWithRN = { "\r" };
+                string[] tmpArr, tokensWithCR = { "\r" };
                 try
                 {
-                    tmpArr = response.Split(tokensWithRN, StringSplitOptions.None);
+                    tmpArr = response.Split(tokensWithCR, StringSplitOptions.None);
                     string[] dataFound = tmpArr[2].Split(new char[] { ':' });
                     if (dataFound[1] == "Disable")
                     {
@@ -1287,13 +1287,13 @@ namespace GX103
             SendCommand("AT+CMD=\"TEST NAME #" + SIMPIN + "\"");
             Thread.Sleep(100);
             byte[] br = new byte[1024];
-            string[] tmpArr, tokensWithRN = { "\r" }, dataFound;
+            string[] tmpArr, tokensWithCR = { "\r" }, dataFound;
             PortHandler.Read(br, 0, br.Length);
             string status = Encoding.ASCII.GetString(br);
 
             if (!status.Contains("ERROR"))
             {
-                tmpArr = status.Split(tokensWithRN, StringSplitOptions.None);
+                tmpArr = status.Split(tokensWithCR, StringSplitOptions.None);
                 dataFound = tmpArr[1].Split(new char[] { ':' });
                 string tmpStr1 = dataFound[1];
                 // Substring(1) drops the single space that follows the colon.
@@ -1315,7 +1315,7 @@ namespace GX103
                 Array.Clear(br, 0, 1024);
                 PortHandler.Read(br, 0, br.Length);
                 status = Encoding.ASCII.GetString(br);
-                tmpArr = status.Split(tokensWithRN, StringSplitOptions.None);
+                tmpArr = status.Split(tokensWithCR, StringSplitOptions.None);
                 dataFound = tmpArr[2].Split(new char[] { ':' });
                 // The time line itself contains a ':', so parts 1 and 2 are joined back, for
                 // example " 14" and "05" becoming "14:05" after trimming.
@@ -1359,7 +1359,7 @@ namespace GX103
                 Array.Clear(br, 0, 1024);
                 PortHandler.Read(br, 0, br.Length);
                 status = Encoding.ASCII.GetString(br);
-                tmpArr = status.Split(tokensWithRN, StringSplitOptions.None);
+                tmpArr = status.Split(tokensWithCR, StringSplitOptions.None);
                 string[] tels = new string[6];
                 string[] telTypes = new string[6];
 
@@ -1396,7 +1396,7 @@ namespace GX103
                 Array.Clear(br, 0, 1024);
                 PortHandler.Read(br, 0, br.Length);
                 status = Encoding.ASCII.GetString(br);
-                tmpArr = status.Split(tokensWithRN, StringSplitOptions.None);
+                tmpArr = status.Split(tokensWithCR, StringSplitOptions.None);
 
                 // 7 items in holdalarms v2
                 string[] HoldAlarmv2s = new string[7];
@@ -1414,7 +1414,7 @@ namespace GX103
                 Array.Clear(br, 0, 1024);
                 PortHandler.Read(br, 0, br.Length);
                 status = Encoding.ASCII.GetString(br);
-                tmpArr = status.Split(tokensWithRN, StringSplitOptions.None);
+                tmpArr = status.Split(tokensWithCR, StringSplitOptions.None);
 
                 // 6 items in holdalarms2
                 string[] HoldAlarm2s = new string[6];
@@ -1431,7 +1431,7 @@ namespace GX103
                 Array.Clear(br, 0, 1024);
                 PortHandler.Read(br, 0, br.Length);
                 status = Encoding.ASCII.GetString(br);
-                tmpArr = status.Split(tokensWithRN, StringSplitOptions.None);
+                tmpArr = status.Split(tokensWithCR, StringSplitOptions.None);
                 dataFound = tmpArr[2].Split(new char[] { ':' });
                 ret.Speaker = Convert.ToInt16(dataFound[1].Trim());
 
@@ -1460,7 +1460,7 @@ namespace GX103
                 Array.Clear(br, 0, 1024);
                 PortHandler.Read(br, 0, br.Length);
                 status = Encoding.ASCII.GetString(br);
-                tmpArr = status.Split(tokensWithRN, StringSplitOptions.None);
+                tmpArr = status.Split(tokensWithCR, StringSplitOptions.None);
                 dataFound = tmpArr[2].Split(new char[] { ':' });
                 // A second word of "All" sets IncallAll. Any other second word leaves it at its
                 // default.
@@ -1485,7 +1485,7 @@ namespace GX103
                 Array.Clear(br, 0, 1024);
                 PortHandler.Read(br, 0, br.Length);
                 status = Encoding.ASCII.GetString(br);
-                tmpArr = status.Split(tokensWithRN, StringSplitOptions.None);
+                tmpArr = status.Split(tokensWithCR, StringSplitOptions.None);
 
                 dataFound = tmpArr[5].Split(new char[] { ':' });
                 telAssignment = dataFound[1].Trim().Split(new char[] { ' ' });
@@ -1508,11 +1508,11 @@ namespace GX103
                 Array.Clear(br, 0, 1024);
                 PortHandler.Read(br, 0, br.Length);
                 status = Encoding.ASCII.GetString(br);
-                tmpArr = status.Split(tokensWithRN, StringSplitOptions.None);
+                tmpArr = status.Split(tokensWithCR, StringSplitOptions.None);
                 dataFound = tmpArr[9].Split(new char[] { ':' });
                 // This repeats the split just above, so tmpArr is unchanged. The lines below reuse
                 // the same STATUS reply.
-                tmpArr = status.Split(tokensWithRN, StringSplitOptions.None);
+                tmpArr = status.Split(tokensWithCR, StringSplitOptions.None);
                 // These comparisons do not trim, unlike other fields. A value such as "3/5" yields
                 // 3 from the part before '/'.
                 if (dataFound[1] == "off" || dataFound[1] == "aus")
@@ -1603,7 +1603,7 @@ namespace GX103
                 Array.Clear(br, 0, 1024);
                 PortHandler.Read(br, 0, br.Length);
                 status = Encoding.ASCII.GetString(br);
-                tmpArr = status.Split(tokensWithRN, StringSplitOptions.None);
+                tmpArr = status.Split(tokensWithCR, StringSplitOptions.None);
                 dataFound = tmpArr[4].Split(new char[] { ':' });
                 if (dataFound[1].Trim() == "off" || dataFound[1].Trim() == "aus")
                 {
@@ -1657,7 +1657,7 @@ namespace GX103
                 Array.Clear(br, 0, 1024);
                 PortHandler.Read(br, 0, br.Length);
                 status = Encoding.ASCII.GetString(br);
-                tmpArr = status.Split(tokensWithRN, StringSplitOptions.None);
+                tmpArr = status.Split(tokensWithCR, StringSplitOptions.None);
                 dataFound = tmpArr[7].Split(new char[] { ':' });
                 if (dataFound[1].Trim() == "off" || dataFound[1].Trim() == "aus")
                 {
@@ -1687,7 +1687,7 @@ namespace GX103
                 Array.Clear(br, 0, 1024);
                 PortHandler.Read(br, 0, br.Length);
                 status = Encoding.ASCII.GetString(br);
-                tmpArr = status.Split(tokensWithRN, StringSplitOptions.None);
+                tmpArr = status.Split(tokensWithCR, StringSplitOptions.None);
                 dataFound = tmpArr[9].Split(new char[] { ':' });
                 if (dataFound[1].Trim() == "on" || dataFound[1].Trim() == "ein")
                 {
@@ -1703,7 +1703,7 @@ namespace GX103
                 Array.Clear(br, 0, 1024);
                 PortHandler.Read(br, 0, br.Length);
                 status = Encoding.ASCII.GetString(br);
-                tmpArr = status.Split(tokensWithRN, StringSplitOptions.None);
+                tmpArr = status.Split(tokensWithCR, StringSplitOptions.None);
                 // Zoom is read from the map link in the reply. For google links it is the second
                 // '&'-separated part, and for openstreetmap links the fifth. Any other link leaves
                 // MapType and MapZoom unset.
@@ -1725,7 +1725,7 @@ namespace GX103
                 Array.Clear(br, 0, 1024);
                 PortHandler.Read(br, 0, br.Length);
                 status = Encoding.ASCII.GetString(br);
-                tmpArr = status.Split(tokensWithRN, StringSplitOptions.None);
+                tmpArr = status.Split(tokensWithCR, StringSplitOptions.None);
                 // Matching the unit's built-in default message means no custom text is set. The
                 // default is recognised in English or German. Any other line 4 is taken as the
                 // custom text.
@@ -1745,7 +1745,7 @@ namespace GX103
                 Array.Clear(br, 0, 1024);
                 PortHandler.Read(br, 0, br.Length);
                 status = Encoding.ASCII.GetString(br);
-                tmpArr = status.Split(tokensWithRN, StringSplitOptions.None);
+                tmpArr = status.Split(tokensWithCR, StringSplitOptions.None);
                 if (tmpArr[4].Contains("Move alarm was released") || tmpArr[4].Contains("Der Bewegungssensor wurde ausgeloest"))
                 {
                     ret.MoveCustomTextEnabled = false;
@@ -1762,7 +1762,7 @@ namespace GX103
                 Array.Clear(br, 0, 1024);
                 PortHandler.Read(br, 0, br.Length);
                 status = Encoding.ASCII.GetString(br);
-                tmpArr = status.Split(tokensWithRN, StringSplitOptions.None);
+                tmpArr = status.Split(tokensWithCR, StringSplitOptions.None);
                 if (tmpArr[4].Contains("Vibration alarm was released") || tmpArr[4].Contains("Vibration Alarm wurde ausgeloest"))
                 {
                     ret.ShockCustomTextEnabled = false;
@@ -1779,7 +1779,7 @@ namespace GX103
                 Array.Clear(br, 0, 1024);
                 PortHandler.Read(br, 0, br.Length);
                 status = Encoding.ASCII.GetString(br);
-                tmpArr = status.Split(tokensWithRN, StringSplitOptions.None);
+                tmpArr = status.Split(tokensWithCR, StringSplitOptions.None);
                 // Only the English default text is recognised here, so a German default reads back
                 // as a custom text.
                 if (tmpArr[4].Contains("External sensor alarm was released"))
@@ -1798,7 +1798,7 @@ namespace GX103
                 Array.Clear(br, 0, 1024);
                 PortHandler.Read(br, 0, br.Length);
                 status = Encoding.ASCII.GetString(br);
-                tmpArr = status.Split(tokensWithRN, StringSplitOptions.None);
+                tmpArr = status.Split(tokensWithCR, StringSplitOptions.None);
                 dataFound = tmpArr[4].Split(new char[] { ':' });
                 if (dataFound[1].Trim() == "off" || dataFound[1].Trim() == "aus")
                 {
