@@ -862,8 +862,8 @@ namespace GX103.ViewModels
                 {
                     if (Device == null)
                     {
-                        var _deviceManager = new DeviceManagerImpl();
-                        Device = _deviceManager.GetDevice(SelectedPort);
+                        var deviceManager = new DeviceManagerImpl();
+                        Device = deviceManager.GetDevice(SelectedPort);
                     }
 
                     if (!Device.isOpened())
